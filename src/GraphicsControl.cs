@@ -154,9 +154,11 @@ namespace Havok.Tool
             this.SetStyle(ControlStyles.Opaque | ControlStyles.ResizeRedraw, true);
             // Reading Handle creates the native window handle if it does not exist yet, so the
             // renderer always gets a real window to attach to.
-            AttachToWindow(this.Handle, this, renderer, baseSystem);
+            // The step timer exists before the handle, since creating the handle can already
+            // invalidate the control.
             m_lastStep               = 0.008f;
             m_pluginStepTimer        = Stopwatch.StartNew();  
+            AttachToWindow(this.Handle, this, renderer, baseSystem);
 
             m_followCamActive       = false;
             m_followCamSmoothness   = 0.1f;

@@ -3,7 +3,6 @@
  * the window bound to a WinForms control, its viewports, mouse and keyboard, and the display
  * context's render state. A renderer is not rebuilt: drawing calls draw nothing, clearing paints
  * the control in the clear colour, and every state the viewer sets can be read back.
- * Direct3D can't be had on Linux, so asking for it starts OpenGL instead.
  */
 using System;
 using System.Collections.Generic;
@@ -28,7 +27,7 @@ namespace Havok.Graphics
 
 		public static Renderer init(Renderer wanted, IntPtr baseSystem)
 		{
-			s_current = (wanted == Renderer.D3D9 || wanted == Renderer.D3D11) ? Renderer.OPENGL : wanted;
+			s_current = wanted;
 			hkgBaseSystemCLR.s_initialized = true;
 			return s_current;
 		}
