@@ -1,0 +1,63 @@
+using System.IO;
+using Havok.Graphics;
+using Xunit;
+
+namespace Havok.Tool.Tests
+{
+	public class PluginTests
+	{
+		static string[] Names(hkgDisplayWorldCLR world)
+		{
+			string[] names = new string[world.getNumDisplayObjects()];
+			for (int i = 0; i < names.Length; i++)
+				names[i] = world.getDisplayObject(i).getName();
+			return names;
+		}
+
+		[Fact]
+		public void OpenReplacesTheSceneAndAddAddsToIt()
+		{
+			using (Viewer viewer = new Viewer())
+			{
+				string twoBoxes = Viewer.Scene("a 0 0 0 1 1 1", "b 2 0 0 3 1 1");
+				viewer.Plugins.SetContentsFromFile(twoBoxes, false, 0, 0, false);
+				viewer.Plugins.SetContentsFromFile(twoBoxes, false, 0, 0, false);
+				Assert.Equal(new[] { "a", "b" }, Names(viewer.Graphics.m_displayWorldHKG));
+
+				viewer.UI.SetContentsFromFile(Viewer.Scene("c 5 5 5 6 6 6"));
+				Assert.Equal(new[] { "a", "b", "c" }, Names(viewer.Graphics.m_displayWorldHKG));
+			}
+		}
+
+		[Fact]
+		public void SaveWritesTheMetadataLineAndOpensAgain()
+		{
+			using (Viewer viewer = new Viewer())
+			{
+				viewer.Plugins.SetContentsFromFile(Viewer.Scene("a 0 0 0 1 1 1", "b -2 0.5 0 3 1 1.25"), false, 0, 0, false);
+				string saved = Path.GetTempFileName();
+				viewer.Plugins.SaveContentsToFile(saved, IPlugin.ExportFormat.XML_PACKFILE, IPlugin.PlatformLayout.X64, true);
+				Assert.StartsWith("# format XML_PACKFILE, layout X64", File.ReadAllText(saved));
+
+				viewer.Plugins.SetContentsFromFile(saved, false, 0, 0, false);
+				hkgDisplayWorldCLR world = viewer.Graphics.m_displayWorldHKG;
+				Assert.Equal(new[] { "a", "b" }, Names(world));
+				hkgVector3CLR min = new hkgVector3CLR(), max = new hkgVector3CLR();
+				world.getDisplayObject(1).getAABB(ref min, ref max);
+				Assert.Equal(new[] { -2f, 0.5f, 0f, 3f, 1f, 1.25f }, new[] { min.X, min.Y, min.Z, max.X, max.Y, max.Z });
+			}
+		}
+
+		[Fact]
+		public void MalformedLineIsReportedAsAnErrorAndSkipped()
+		{
+			using (Viewer viewer = new Viewer())
+			{
+				viewer.Plugins.SetContentsFromFile(Viewer.Scene("a 0 0 0 1 1 1", "broken 1 2 x", "b 2 0 0 3 1 1"), false, 0, 0, false);
+				Assert.Equal(new[] { "a", "b" }, Names(viewer.Graphics.m_displayWorldHKG));
+				Assert.True(viewer.ConsoleHas("[Error]"));
+				Assert.True(viewer.ConsoleHas("broken 1 2 x"));
+			}
+		}
+	}
+}
