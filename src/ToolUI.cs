@@ -1340,8 +1340,8 @@ namespace Havok.Tool
             GraphicsControl.ViewportOptions vo = this.m_graphicsCtrl.m_viewportOptions[viewportIndex];
 
             bool textureRendering = Convert.ToBoolean(Havok.Tool.UI.ToolUISettings.loadValue("renderTextures" + viewPortString, "true"));
-            texturesToolStripMenuItem.Checked = true;
-            m_graphicsCtrl.SetForcedMaterial(false);
+            texturesToolStripMenuItem.Checked = textureRendering;
+            m_graphicsCtrl.SetForcedMaterial(!textureRendering);
             bool wireframeRendering = Convert.ToBoolean(Havok.Tool.UI.ToolUISettings.loadValue("renderWireframe" + viewPortString, "false"));
             wireframeToolStripMenuItem.Checked = wireframeRendering;
             m_graphicsCtrl.SetState(hkgDisplayContextCLR.EnabledState.RENDER_ENGINE_WIREFRAME, wireframeRendering);
