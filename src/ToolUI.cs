@@ -1705,7 +1705,6 @@ namespace Havok.Tool
 			m_plugins.StartPlugins(tabControl, this.mainMenu, m_graphicsCtrl, m_errorConsole, navToolStrip);
 			m_plugins.StartTweakers(tabControl, this.mainMenu, m_errorConsole);
 			m_plugins.SetOwnerOnPlugins(this);
-			m_graphicsCtrl.m_plugins = m_plugins;
 
 			// NR-4138: Disable shadows if graphics card does not support floating point shadow maps
 			bool supportsShadowMaps = (m_graphicsCtrl.m_windowHKG.getShadowMapSupport() > hkgWindow_IF.hkgShadowMapSupportType.FIXED_POINT_SM);
@@ -2073,6 +2072,8 @@ namespace Havok.Tool
 		public void Populate(toolProgressReportDelegate progress)
 		{
 			m_plugins = new Plugins();
+			// Handed on at once: the version warning's box can let the viewport paint while loading.
+			m_graphicsCtrl.m_plugins = m_plugins;
 			bool useX64 = (IntPtr.Size == 8);
 			string hkey_source = "none";
 			while (true)
