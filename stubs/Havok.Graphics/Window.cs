@@ -62,7 +62,6 @@ namespace Havok.Graphics
 		CullFaceMode m_cull = CullFaceMode.BACK;
 		BlendMode m_blend;
 		ColorMode m_color;
-		hkgMaterialCLR m_override;
 		readonly hkgMaterialCLR m_defaultOverride = new hkgMaterialCLR();
 		int m_frame;
 
@@ -90,8 +89,7 @@ namespace Havok.Graphics
 		public void setBlendState(bool on) { setFlag(EnabledState.BLEND, on); }
 
 		public hkgMaterialCLR getDefaultMaterialOverride() { return m_defaultOverride; }
-		public void setMaterialOverride(hkgMaterialCLR m) { m_override = m; }
-		public hkgMaterialCLR getMaterialOverride() { return m_override; }
+		public void setMaterialOverride(hkgMaterialCLR m) { }
 		public void setCurrentMaterial(hkgMaterialCLR m, object textures) { }
 		public void beginGroup(ImmGroup g) { }
 		public void endGroup(bool b) { }

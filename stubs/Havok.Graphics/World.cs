@@ -11,12 +11,10 @@ namespace Havok.Graphics
 	public class hkgLightCLR : IDisposable
 	{
 		public enum LightType { DIRECTIONAL, POINT, SPOT }
-		LightType m_type;
 		hkgVector3CLR m_position, m_direction, m_diffuse, m_specular;
 		bool m_enabled;
 
-		public void setType(LightType t) { m_type = t; }
-		public LightType getType() { return m_type; }
+		public void setType(LightType t) { }
 		public void setPosition(hkgVector3CLR v) { m_position = v; }
 		public hkgVector3CLR getPosition() { return m_position; }
 		public void setDirection(hkgVector3CLR v) { m_direction = v; }
@@ -36,7 +34,6 @@ namespace Havok.Graphics
 		bool m_useSceneLights;
 
 		public void addLight(hkgLightCLR light) { m_lights.Add(light); }
-		public void removeLight(hkgLightCLR light) { m_lights.Remove(light); }
 		public int getNumLights() { return m_lights.Count; }
 		public void enable(int i) { m_lights[i].setDesiredEnabledState(true); }
 		public void disable(int i) { m_lights[i].setDesiredEnabledState(false); }
