@@ -311,9 +311,8 @@ namespace Havok.Tool.BoxPlugin
 	public class BoxTweaker : IDataEditor, IPluginUI
 	{
 		public TextBox m_text;
-		IDataSource m_source;
 
-		public void setDataSource(IDataSource source) { m_source = source; }
+		public void setDataSource(IDataSource source) { }
 
 		public void editData(HavokReflectedObject data, string name)
 		{

@@ -228,7 +228,6 @@ namespace Havok.Graphics
 		readonly hkgKeyboardCLR m_keyboard = new hkgKeyboardCLR();
 		int m_current;
 		hkgVector3CLR m_clearColor = hkgVector3CLR.make(0.3f, 0.3f, 0.4f);
-		bool m_borders, m_resizeByMouse;
 
 		public hkgWindowCLR(IntPtr handle, WindowCreateFlags flags)
 		{
@@ -256,8 +255,8 @@ namespace Havok.Graphics
 			if (m_current >= m_viewports.Count) m_current = 0;
 			return v;
 		}
-		public void setWantViewportBorders(bool on) { m_borders = on; }
-		public void setWantViewportResizeByMouse(bool on) { m_resizeByMouse = on; }
+		public void setWantViewportBorders(bool on) { }
+		public void setWantViewportResizeByMouse(bool on) { }
 
 		public hkgVector3CLR getClearColor() { return m_clearColor; }
 		public void setClearColor(hkgVector3CLR c) { m_clearColor = c; }

@@ -11,7 +11,7 @@ namespace Havok.Graphics
 	public class hkgLightCLR : IDisposable
 	{
 		public enum LightType { DIRECTIONAL, POINT, SPOT }
-		hkgVector3CLR m_position, m_direction, m_diffuse, m_specular;
+		hkgVector3CLR m_position, m_direction;
 		bool m_enabled;
 
 		public void setType(LightType t) { }
@@ -19,8 +19,8 @@ namespace Havok.Graphics
 		public hkgVector3CLR getPosition() { return m_position; }
 		public void setDirection(hkgVector3CLR v) { m_direction = v; }
 		public hkgVector3CLR getDirection() { return m_direction; }
-		public void setDiffuse(hkgVector3CLR v) { m_diffuse = v; }
-		public void setSpecular(hkgVector3CLR v) { m_specular = v; }
+		public void setDiffuse(hkgVector3CLR v) { }
+		public void setSpecular(hkgVector3CLR v) { }
 		public void setDesiredEnabledState(bool on) { m_enabled = on; }
 		public bool getDesiredEnabledState() { return m_enabled; }
 		public void Dispose() { }
@@ -30,14 +30,13 @@ namespace Havok.Graphics
 	{
 		readonly List<hkgLightCLR> m_lights = new List<hkgLightCLR>();
 		readonly List<hkgLightCLR> m_activeSet = new List<hkgLightCLR>();
-		hkgVector3CLR m_ambient;
 		bool m_useSceneLights;
 
 		public void addLight(hkgLightCLR light) { m_lights.Add(light); }
 		public int getNumLights() { return m_lights.Count; }
 		public void enable(int i) { m_lights[i].setDesiredEnabledState(true); }
 		public void disable(int i) { m_lights[i].setDesiredEnabledState(false); }
-		public void addSceneAmbient(hkgVector3CLR v) { m_ambient.add(v); }
+		public void addSceneAmbient(hkgVector3CLR v) { }
 		public void setUseSceneLights(bool on) { m_useSceneLights = on; }
 		public bool getUseSceneLights() { return m_useSceneLights; }
 
@@ -54,8 +53,7 @@ namespace Havok.Graphics
 
 	public class hkgMaterialCLR : IDisposable
 	{
-		hkgVector4CLR m_diffuse;
-		public void setDiffuseColor(hkgVector4CLR c) { m_diffuse = c; }
+		public void setDiffuseColor(hkgVector4CLR c) { }
 		public void Dispose() { }
 	}
 
@@ -127,7 +125,6 @@ namespace Havok.Graphics
 	{
 		readonly List<hkgDisplayObjectCLR> m_objects = new List<hkgDisplayObjectCLR>();
 		readonly hkgLightManagerCLR m_lightManager = new hkgLightManagerCLR();
-		bool m_hardwareSkinning;
 
 		public hkgDisplayWorldCLR(hkgDisplayContextCLR context, bool b) { }
 
@@ -137,7 +134,7 @@ namespace Havok.Graphics
 		public hkgDisplayObjectCLR getDisplayObject(int i) { return m_objects[i]; }
 		public int findDisplayObject(hkgDisplayObjectCLR obj) { return m_objects.IndexOf(obj); }
 		public hkgLightManagerCLR getLightManager() { return m_lightManager; }
-		public void setHardwareSkinning(bool on) { m_hardwareSkinning = on; }
+		public void setHardwareSkinning(bool on) { }
 		public void setMutableObjectsUpdatedPerFrame(int n) { }
 		public void getShadowWorldBounds(hkgAabbCLR bounds, hkgCameraCLR camera) { }
 		public void render(hkgDisplayContextCLR context, bool frustumCull, bool shadows, bool b) { }
