@@ -64,7 +64,6 @@ namespace Havok.Tool
 				parseFloats(fovTextBox, fov) && parseFloats(nearTextBox, near) && parseFloats(farTextBox, far)))
 			{
 				errorLabel.Text = "Vectors need three numbers (x y z), the others one.";
-				DialogResult = DialogResult.None;
 				return;
 			}
 
@@ -85,6 +84,7 @@ namespace Havok.Tool
 				camera.computeProjection();
 			}
 			m_graphicsControl.Invalidate();
+			DialogResult = DialogResult.OK;  // set only now: under Mono a modal form closes once it is set
 		}
 	}
 }

@@ -17,6 +17,7 @@ namespace Havok.Tool
 		public void start()
 		{
 			Show();
+			titleLabel.Refresh();  // under Mono the form's Refresh paints no child; it comes last to flush
 			Refresh();
 		}
 
@@ -25,6 +26,7 @@ namespace Havok.Tool
 		{
 			messageLabel.Text = message;
 			progressBar.Value = (int)(Math.Max(0.0f, Math.Min(1.0f, progress)) * progressBar.Maximum);
+			messageLabel.Refresh();
 			Refresh();
 		}
 

@@ -50,19 +50,32 @@ namespace Havok.Tool.Tests
 		{
 			using (Viewer viewer = new Viewer())
 			using (EditCameraForm form = new EditCameraForm())
+			using (Timer afterBadInput = new Timer { Interval = 50 })
 			{
 				form.SetGraphicsControl(viewer.Graphics);
-				form.Show();
-				form.fromTextBox.Text = "1 2 3";
-				form.toTextBox.Text = "4, 5, 6";
-				form.fovTextBox.Text = "x";
-				form.okButton.PerformClick();
-				Assert.NotEqual(1f, viewer.Camera.getFrom().X);
-				Assert.NotEqual("", form.errorLabel.Text);
+				float fromAfterBadInput = 1f;
+				string note = null;
+				form.Shown += delegate
+				{
+					form.fromTextBox.Text = "1 2 3";
+					form.toTextBox.Text = "4, 5, 6";
+					form.fovTextBox.Text = "x";
+					form.okButton.PerformClick();
+					afterBadInput.Start();
+				};
+				afterBadInput.Tick += delegate  // runs only while the dialog stays open
+				{
+					afterBadInput.Stop();
+					fromAfterBadInput = viewer.Camera.getFrom().X;
+					note = form.errorLabel.Text;
+					form.fovTextBox.Text = "30";
+					form.farTextBox.Text = "500";
+					form.okButton.PerformClick();
+				};
+				Assert.Equal(DialogResult.OK, form.ShowDialog(viewer.Form));
+				Assert.NotEqual(1f, fromAfterBadInput);
+				Assert.NotEmpty(note);
 
-				form.fovTextBox.Text = "30";
-				form.farTextBox.Text = "500";
-				form.okButton.PerformClick();
 				hkgCameraCLR camera = viewer.Camera;
 				Assert.Equal(new[] { 1f, 2f, 3f, 4f, 5f, 6f }, new[] { camera.getFrom().X, camera.getFrom().Y, camera.getFrom().Z, camera.getTo().X, camera.getTo().Y, camera.getTo().Z });
 				Assert.Equal(30f, camera.getFOV());
