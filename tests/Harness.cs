@@ -12,7 +12,8 @@ using Xunit;
 namespace Havok.Tool.Tests
 {
 	/// The main window as Program builds it, started from the tests' folder (tools/ holds the
-	/// plugin stand-in), with a registry of its own and a free listen port.
+	/// plugin stand-in), with a registry of its own (the current user's lies under the HOME that
+	/// test.runsettings gives the test host) and a free listen port.
 	public sealed class Viewer : IDisposable
 	{
 		public static readonly string PortKey = "HKEY_CURRENT_USER\\Software\\Havok\\" + (IntPtr.Size > 4 ? "ManagedTools_x64" : "ManagedTools");
