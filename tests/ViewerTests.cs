@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -206,22 +207,29 @@ namespace Havok.Tool.Tests
 			using (Viewer viewer = new Viewer())
 			{
 				hkgLightManagerCLR lights = viewer.Graphics.m_displayWorldHKG.getLightManager();
-				viewer.Click("useSceneLightsToolStripMenuItem");
-				Assert.False(lights.getUseSceneLights());  // no scene lights: the single light stays
-
-				hkgLightCLR sceneLight = new hkgLightCLR();
-				lights.addLight(sceneLight);
+				viewer.UI.SetContentsFromFile(Viewer.Scene("floor -5 -0.5 -5 5 0 5", "light sun 0 -1 0"));
 				viewer.Click("useSceneLightsToolStripMenuItem");
 				Assert.True(lights.getUseSceneLights());
+				Assert.True(viewer.Get<ToolStripMenuItem>("useSceneLightsToolStripMenuItem").Checked);
 				Assert.False(viewer.Graphics.m_defaultLight.getDesiredEnabledState());
-				Assert.True(sceneLight.getDesiredEnabledState());
+				Assert.Equal(1, lights.getActiveSetSize());
+				Assert.Equal(-1f, lights.getActiveSetLight(0).getDirection().Y);
+				string saved = Path.GetTempFileName();
+				viewer.Plugins.SaveContentsToFile(saved, IPlugin.ExportFormat.TAGFILE, IPlugin.PlatformLayout.X64, false);
+				Assert.Contains("light sun 0 -1 0", File.ReadAllText(saved));
 
 				viewer.Click("singleLightTrackCameraToolStripMenuItem");
 				Assert.True(viewer.Graphics.m_defaultLightTrackCamera);
-				Assert.True(viewer.Graphics.m_defaultLight.getDesiredEnabledState());
-				Assert.False(sceneLight.getDesiredEnabledState());
+				Assert.Equal(1, lights.getActiveSetSize());
+				Assert.Same(viewer.Graphics.m_defaultLight, lights.getActiveSetLight(0));
 				viewer.Click("singleLightToolStripMenuItem");
 				Assert.False(viewer.Graphics.m_defaultLightTrackCamera);
+
+				// Open replaces the scene and its light: with no scene lights the single light stays.
+				viewer.Plugins.SetContentsFromFile(Viewer.Scene("crate 0 0 0 1 1 1"), false, 0, 0, false);
+				viewer.Click("useSceneLightsToolStripMenuItem");
+				Assert.False(lights.getUseSceneLights());
+				Assert.Equal(1, lights.getNumLights());
 			}
 		}
 

@@ -1,8 +1,10 @@
 /*
  * Stand-in for the outside tool plugins that the viewer loads from its tools/ folder. It does
- * real work on a plain text scene, one box a line: "name minX minY minZ maxX maxY maxZ" (lines
- * starting with # are comments). Each box becomes a display object in the viewer's world; a
- * picked box can be dragged; the Tweaker tab shows the box handed to it by a double-click.
+ * real work on a plain text scene, one box a line: "name minX minY minZ maxX maxY maxZ", or one
+ * directional light a line: "light name dirX dirY dirZ" (lines starting with # are comments).
+ * Each box becomes a display object in the viewer's world, each light a scene light of its light
+ * manager; a picked box can be dragged; the Tweaker tab shows the box handed to it by a
+ * double-click.
  */
 using System;
 using System.Collections.Generic;
@@ -35,6 +37,12 @@ namespace Havok.Tool.BoxPlugin
 		public hkgDisplayObjectCLR m_object;
 	}
 
+	public class SceneLight
+	{
+		public string m_name;
+		public hkgLightCLR m_light;
+	}
+
 	/// The camera hand-over of first-person mode: where it starts, where it looks and which way is up.
 	public class FirstPersonController
 	{
@@ -44,6 +52,7 @@ namespace Havok.Tool.BoxPlugin
 	public class BoxScenePlugin : IPlugin, IPluginUI, IPluginDisplay, IDataSource, IDisposable
 	{
 		readonly List<Box> m_boxes = new List<Box>();
+		readonly List<SceneLight> m_lights = new List<SceneLight>();
 		hkgDisplayWorldCLR m_world;
 		IConsole m_console;
 		ListBox m_boxList;
@@ -142,15 +151,28 @@ namespace Havok.Tool.BoxPlugin
 					continue;
 				}
 				string[] parts = line.Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+				bool isLight = parts.Length == 5 && parts[0] == "light";
+				int first = isLight ? 2 : 1;
 				float[] v = new float[6];
-				bool ok = parts.Length == 7;
-				for (int j = 0; ok && j < 6; j++)
+				bool ok = isLight || parts.Length == 7;
+				for (int j = 0; ok && j + first < parts.Length; j++)
 				{
-					ok = float.TryParse(parts[j + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out v[j]);
+					ok = float.TryParse(parts[j + first], NumberStyles.Float, CultureInfo.InvariantCulture, out v[j]);
 				}
 				if (!ok)
 				{
-					report(IConsole.MessageType.MSG_ERROR, source + " line " + (i + 1) + ": expected 'name minX minY minZ maxX maxY maxZ', skipped: " + line);
+					report(IConsole.MessageType.MSG_ERROR, source + " line " + (i + 1) + ": expected 'name minX minY minZ maxX maxY maxZ' or 'light name dirX dirY dirZ', skipped: " + line);
+					continue;
+				}
+				if (isLight)
+				{
+					SceneLight light = new SceneLight { m_name = parts[1], m_light = new hkgLightCLR() };
+					hkgVector3CLR dir = new hkgVector3CLR();
+					dir.set(v[0], v[1], v[2]);
+					light.m_light.setType(hkgLightCLR.LightType.DIRECTIONAL);
+					light.m_light.setDirection(dir);
+					m_lights.Add(light);
+					m_world.getLightManager().addLight(light.m_light);
 					continue;
 				}
 				hkgVector3CLR min = new hkgVector3CLR(), max = new hkgVector3CLR();
@@ -172,6 +194,11 @@ namespace Havok.Tool.BoxPlugin
 				box.m_object.getAABB(ref min, ref max);
 				sb.AppendFormat(CultureInfo.InvariantCulture, "{0} {1} {2} {3} {4} {5} {6}\n", box.m_name, min.X, min.Y, min.Z, max.X, max.Y, max.Z);
 			}
+			foreach (SceneLight light in m_lights)
+			{
+				hkgVector3CLR dir = light.m_light.getDirection();
+				sb.AppendFormat(CultureInfo.InvariantCulture, "light {0} {1} {2} {3}\n", light.m_name, dir.X, dir.Y, dir.Z);
+			}
 			return sb.ToString();
 		}
 
@@ -182,6 +209,11 @@ namespace Havok.Tool.BoxPlugin
 				m_world.removeDisplayObject(box.m_object);
 			}
 			m_boxes.Clear();
+			foreach (SceneLight light in m_lights)
+			{
+				m_world.getLightManager().removeLight(light.m_light);
+			}
+			m_lights.Clear();
 			m_selected = null;
 			m_dragged = null;
 			refreshList();

@@ -33,6 +33,7 @@ namespace Havok.Graphics
 		bool m_useSceneLights;
 
 		public void addLight(hkgLightCLR light) { m_lights.Add(light); }
+		public void removeLight(hkgLightCLR light) { m_lights.Remove(light); }
 		public int getNumLights() { return m_lights.Count; }
 		public void enable(int i) { m_lights[i].setDesiredEnabledState(true); }
 		public void disable(int i) { m_lights[i].setDesiredEnabledState(false); }
