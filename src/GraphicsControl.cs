@@ -257,9 +257,9 @@ namespace Havok.Tool
                 string defaultRenderer = "d3d9s";
                 // Registry.GetValue returns the default when the value is missing from an existing
                 // key, and null when the key itself does not exist. A missing 64-bit key therefore
-                // leaves the renderer null, and "MSAA" compares false, so MSAA turns off.
+                // leaves the renderer null, while MSAA keeps its default of on.
                 renderer    = (string)Microsoft.Win32.Registry.GetValue(regKey, "Renderer", defaultRenderer);
-                msaaWindow  = ((string)Microsoft.Win32.Registry.GetValue(regKey, "MSAA", "True") == "True");
+                msaaWindow  = (((string)Microsoft.Win32.Registry.GetValue(regKey, "MSAA", "True") ?? "True") == "True");
                 if (is64)
                 {
                     // If the 64-bit key gave no name, the 32-bit key is tried. regKey keeps
@@ -268,7 +268,7 @@ namespace Havok.Tool
                     {
                         regKey = @"HKEY_CURRENT_USER\Software\Havok\ManagedTools";
                         renderer    = (string)Microsoft.Win32.Registry.GetValue(regKey, "Renderer", defaultRenderer);
-                        msaaWindow  = ((string)Microsoft.Win32.Registry.GetValue(regKey, "MSAA", "True") == "True");
+                        msaaWindow  = (((string)Microsoft.Win32.Registry.GetValue(regKey, "MSAA", "True") ?? "True") == "True");
                     }
                 }
             }
@@ -1069,6 +1069,8 @@ namespace Havok.Tool
             else if( currentNear > dl * 0.01f )
                 camera.setNear( dl * 0.01f );
 
+            vp.Dispose();
+            camera.Dispose();
         }
         /// <summary>
         /// Builds the union of all display objects' boxes, computing any that are missing, and fits
@@ -1150,6 +1152,8 @@ namespace Havok.Tool
                 worldUp.mult(-1);
                 camera.setUp(worldUp);
             }
+            vp.Dispose();
+            camera.Dispose();
         }
         /// <summary>
         /// Aims the camera at the object's box centre while keeping the eye where it is. The near
@@ -1494,7 +1498,7 @@ namespace Havok.Tool
             hkgVector3CLR x   = new hkgVector3CLR();  x.setZero();
             // w_norm becomes the mean sample time. The weights below are each time minus that
             // mean.
-            w_norm = p0;
+            w_norm.set( p0.X, p0.Y, p0.Z );
             
             w_norm.mult( 1.0f/(positionsLen+1e-8f) );
             for ( int i=0; i < positionsLen; i++ )

@@ -65,8 +65,8 @@ namespace Havok.Tool
 
 		try
 		{
-			// A missing folder throws here and is caught below, leaving all lists unchanged; any
-			// exception escaping Populate also ends the loop, so later files are not checked.
+			// A missing folder throws here and is caught below, leaving all lists unchanged; an
+			// exception escaping Populate skips that file only, and later files are still checked.
 			string[] files = System.IO.Directory.GetFiles( path, "*.dll" );
 
 			int iterationCount = 0;
@@ -85,7 +85,15 @@ namespace Havok.Tool
 					progress( progressString, (float)iterationCount / (float)files.Length );
 				}
 
-				Populate( fileName );
+				try
+				{
+					Populate( fileName );
+				}
+				catch ( Exception ex )
+				{
+					System.Console.WriteLine( fileName );
+					System.Console.WriteLine( ex.Message );
+				}
 				iterationCount += 1;
 			}
 		}

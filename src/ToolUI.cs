@@ -1274,10 +1274,10 @@ namespace Havok.Tool
 
             Havok.Tool.UI.ToolUISettings.saveValue("renderShadows" + viewPortString, vo.m_shadowsEnabled);
 
-            Havok.Tool.UI.ToolUISettings.saveValue("renderEdgedFaces" + viewPortString, edgedFacesToolStripMenuItem.Checked);
-            Havok.Tool.UI.ToolUISettings.saveValue("displayMeshNormals" + viewPortString, displayNormalsToolStripMenuItem.Checked);
-            Havok.Tool.UI.ToolUISettings.saveValue("displayMeshTangents" + viewPortString, displayTangentsToolStripMenuItem.Checked);
-            Havok.Tool.UI.ToolUISettings.saveValue("displayMeshBitangents" + viewPortString, displayBiTangentsToolStripMenuItem.Checked);
+            Havok.Tool.UI.ToolUISettings.saveValue("renderEdgedFaces" + viewPortString, vo.m_displayEdgedFaces);
+            Havok.Tool.UI.ToolUISettings.saveValue("displayMeshNormals" + viewPortString, vo.m_displayNormals);
+            Havok.Tool.UI.ToolUISettings.saveValue("displayMeshTangents" + viewPortString, vo.m_displayTangents);
+            Havok.Tool.UI.ToolUISettings.saveValue("displayMeshBitangents" + viewPortString, vo.m_displayBiTangents);
             Havok.Tool.UI.ToolUISettings.saveValue("gridEnabled" + viewPortString, vo.m_gridEnabled);
             Havok.Tool.UI.ToolUISettings.saveValue("projectionViewMode" + viewPortString, (int)vo.m_cameraType);
         }
@@ -1614,11 +1614,12 @@ namespace Havok.Tool
 			{
 				try
 				{
-					System.Net.Sockets.TcpClient incomingConnection = m_tcpUpdateListener.AcceptTcpClient();
-
+					using (System.Net.Sockets.TcpClient incomingConnection = m_tcpUpdateListener.AcceptTcpClient())
 					if (incomingConnection.Connected)
 					{
-						// message comes in as 4-byte size followed by packfile
+						// message comes in as 4-byte size followed by packfile; a peer that sends
+						// nothing stops holding up the UI thread after a second
+						incomingConnection.ReceiveTimeout = 1000;
 						System.Net.Sockets.NetworkStream incomingStream = incomingConnection.GetStream();
 						System.IO.BinaryReader sizeReader = new System.IO.BinaryReader(incomingStream);
 						int packfileSize = sizeReader.ReadInt32();
@@ -1647,12 +1648,17 @@ namespace Havok.Tool
 									m_plugins.UpdateContentFromPackfile(receivedPackfile.ToArray());
 									reflectDesiredLightState();
 								}
+								else
+								{
+									m_errorConsole.addMessage(IConsole.MessageType.MSG_ERROR, "Remote Preview update failed: the connection closed after " + readOffset + " of " + packfileSize + " bytes");
+								}
 							}
 						}
 					}
 				}
-				catch (System.Exception)
+				catch (System.Exception ex)
 				{
+					m_errorConsole.addMessage(IConsole.MessageType.MSG_ERROR, "Remote Preview update failed: " + ex.Message);
 				}
 			}
 
@@ -1727,7 +1733,7 @@ namespace Havok.Tool
 			string hkroot = isx64 ? "ManagedTools_x64" : "ManagedTools";
 			string portkeyname = "HKEY_CURRENT_USER\\Software\\Havok\\" + hkroot;
 
-			int.TryParse((string)Microsoft.Win32.Registry.GetValue(portkeyname, "ListenPort", ("" + listenPort)), out listenPort);
+			int.TryParse((string)Microsoft.Win32.Registry.GetValue(portkeyname, "ListenPort", ("" + listenPort)) ?? ("" + listenPort), out listenPort);
 			Microsoft.Win32.Registry.SetValue(portkeyname, "ListenPort", ("" + listenPort));
 			m_tcpUpdateListener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Any, listenPort);
 			try

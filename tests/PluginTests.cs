@@ -1,9 +1,21 @@
+using System;
 using System.IO;
 using Havok.Graphics;
 using Xunit;
 
 namespace Havok.Tool.Tests
 {
+	/// A base system whose constructor throws, as a broken plugin assembly's may.
+	public class BrokenBaseSystem : IBaseSystem, IDataEditor
+	{
+		public BrokenBaseSystem() { throw new InvalidOperationException("broken base system"); }
+		public void getVersionInfo(ref string interfaceVersion, ref string sdkVersion) { }
+		public void initBaseSystem(IntPtr baseSyncInfo, IntPtr graphicsInfo) { }
+		public void quitBaseSystem() { }
+		public void setDataSource(IDataSource source) { }
+		public void editData(HavokReflectedObject data, string name) { }
+	}
+
 	public class PluginTests
 	{
 		static string[] Names(hkgDisplayWorldCLR world)
@@ -46,6 +58,23 @@ namespace Havok.Tool.Tests
 				world.getDisplayObject(1).getAABB(ref min, ref max);
 				Assert.Equal(new[] { -2f, 0.5f, 0f, 3f, 1f, 1.25f }, new[] { min.X, min.Y, min.Z, max.X, max.Y, max.Z });
 			}
+		}
+
+		[Fact]
+		public void ScanGoesOnPastAnAssemblyWhoseBaseSystemThrows()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "havok-tool-tests-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			File.WriteAllText(Path.Combine(folder, "a.dll"), "");
+			File.WriteAllText(Path.Combine(folder, "b.dll"), "");
+			string[] files = Directory.GetFiles(folder, "*.dll");  // the order the scan takes
+			File.Copy(typeof(BrokenBaseSystem).Assembly.Location, files[0], true);
+			File.Copy(Path.Combine("tools", "BoxPlugin.dll"), files[1], true);
+
+			Plugins plugins = new Plugins();
+			plugins.PopulateAll(folder, null);
+			plugins.CreatePlugins();
+			Assert.Equal(1, plugins.GetNumPlugins());
 		}
 
 		[Fact]

@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using Havok.Tool.UI;
 using Xunit;
 
@@ -64,6 +65,11 @@ namespace Havok.Tool.Tests
 		{
 			using (Viewer viewer = new Viewer())
 			{
+				using (TcpClient silent = new TcpClient("localhost", viewer.Port))
+				{
+					Assert.True(viewer.Get<TcpListener>("m_tcpUpdateListener").Pending());
+					Assert.True(Task.Run(() => viewer.UI.CheckForNewAssets()).Wait(5000), "a peer that sends nothing holds up the listener");
+				}
 				byte[] scene = Encoding.UTF8.GetBytes("a 0 0 0 1 1 1\nb 2 0 0 3 1 1\n");
 				using (TcpClient client = new TcpClient("localhost", viewer.Port))
 				{
