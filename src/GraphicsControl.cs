@@ -1241,15 +1241,6 @@ namespace Havok.Tool
         public void _gridLine( float x0, float y0, float x1, float y1, float oX, float oY, float gridEdgeLength,
                                ref hkgDisplayContextCLR context, int localXaxis, int localYaxis, ref hkgVector3CLR p, ref hkgVector4CLR color0, ref hkgVector4CLR color1, float alpha )
         {
-            float coord0X =  x0 / gridEdgeLength;
-            float coord1X =  x0 / gridEdgeLength;
-            float coord0Y =  y0 / gridEdgeLength;
-            float coord1Y =  y0 / gridEdgeLength;
-            float coord2X =  x1 / gridEdgeLength;
-            float coord3X =  x1 / gridEdgeLength;
-            float coord2Y =  y1 / gridEdgeLength;
-            float coord3Y =  y1 / gridEdgeLength;
-
             color0.set( 1, 1, 1, alpha );
             color1.set( 1, 1, 1, alpha );
 

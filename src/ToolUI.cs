@@ -635,8 +635,7 @@ namespace Havok.Tool
 				firstPersonModeToolStripMenuItem.Checked = true;
 
 				hkgCameraCLR cam = currentViewport.getCamera();
-				hkgVector3CLR worldUp = new hkgVector3CLR();
-				worldUp = getUp();
+				hkgVector3CLR worldUp = getUp();
 				hkgVector3CLR from = new hkgVector3CLR();
 				hkgVector3CLR dir = new hkgVector3CLR();
 				cam.getFrom(ref from);
@@ -1399,7 +1398,7 @@ namespace Havok.Tool
 
             vo.m_gridEnabled = Convert.ToBoolean(Havok.Tool.UI.ToolUISettings.loadValue("gridEnabled" + viewPortString, true));
 
-            vo.m_cameraType = (GraphicsControl.ViewportOptions.CameraType)Convert.ToInt32(Havok.Tool.UI.ToolUISettings.loadValue("projectionViewMode" + viewPortString, (int)0));
+            vo.m_cameraType = (GraphicsControl.ViewportOptions.CameraType)Convert.ToInt32(Havok.Tool.UI.ToolUISettings.loadValue("projectionViewMode" + viewPortString, (int)GraphicsControl.ViewportOptions.CameraType.Perspective));
 
             setCameraMode(vo.m_cameraType);
         }
@@ -1720,7 +1719,7 @@ namespace Havok.Tool
 
 			m_stepTimer = new System.Windows.Forms.Timer();
 			m_stepTimer.Tick += new EventHandler(TimerEventProcessor);
-			m_stepTimer.Interval = (4);
+			m_stepTimer.Interval = 4;
 			// Use our tag to hold the UI we want to serve
 			m_stepTimer.Tag = this;
 			m_stepTimer.Start();
@@ -1980,8 +1979,8 @@ namespace Havok.Tool
 
 					//nNotify  is the WM_NOTIFY message code.
 					IntPtr hWND_Notify = new System.IntPtr(ToolUI.WM_NOTIFY);
-					IntPtr nHead = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf((object)nmhdr));
-					System.Runtime.InteropServices.Marshal.StructureToPtr((object)nmhdr, nHead, false);
+					IntPtr nHead = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf(nmhdr));
+					System.Runtime.InteropServices.Marshal.StructureToPtr(nmhdr, nHead, false);
 
 					SendMessage(hWnd, WM_NOTIFY, hWND_Notify, nHead);
 					System.Runtime.InteropServices.Marshal.FreeHGlobal(nHead);
@@ -2041,8 +2040,8 @@ namespace Havok.Tool
 
 					//nNotify  is the WM_NOTIFY message code.
 					IntPtr hWND_Notify = new System.IntPtr(ToolUI.WM_NOTIFY);
-					IntPtr nHead = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf((object)nmhdr));
-					System.Runtime.InteropServices.Marshal.StructureToPtr((object)nmhdr, nHead, false);
+					IntPtr nHead = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf(nmhdr));
+					System.Runtime.InteropServices.Marshal.StructureToPtr(nmhdr, nHead, false);
 
 					SendMessage(hWnd, WM_NOTIFY, hWND_Notify, nHead);
 					System.Runtime.InteropServices.Marshal.FreeHGlobal(nHead);

@@ -81,9 +81,8 @@ namespace Havok.Tool.UI
 		/// change the size of the grid
 		private void gridCellSizeNumericUpDown_ValueChanged(object sender, EventArgs e)
 		{
-			decimal myDecimal = gridCellSizeNumericUpDown.Value;
 			// Converts the control's decimal to float, e.g. 0.5 gives 0.5f.
-			m_graphicsControl.m_gridCellSize = Decimal.ToSingle( myDecimal );
+			m_graphicsControl.m_gridCellSize = Decimal.ToSingle( gridCellSizeNumericUpDown.Value );
 		}
 
 
