@@ -845,23 +845,23 @@ namespace Havok.Tool
 						// Large enough to be easy on the eye @ the picked item, but a fixed size on screen
 						hkgMatrix4CLR m			= new hkgMatrix4CLR();
 						m.setIdentity();
-						hkgVector3CLR nix		= new hkgVector3CLR();
+						hkgVector3CLR markerPos	= new hkgVector3CLR();
 						// A fixed screen point (40,40) is unprojected at depth 0.2 into the world.
 						// The marker is placed at that world point, and its distance from the eye
 						// sets the scale, so the marker keeps a constant on-screen size whatever
 						// the zoom.
-						camera.unProject(40, 40, 0.2f, vp.getWidth(), vp.getHeight(), ref nix );
+						camera.unProject(40, 40, 0.2f, vp.getWidth(), vp.getHeight(), ref markerPos );
                         hkgVector3CLR pivot			= new hkgVector3CLR();
-                        pivot.setSub( camera.getFrom(), nix);
+                        pivot.setSub( camera.getFrom(), markerPos);
 						float pivotDepth			= pivot.len();
 						float vertAxisScale		= camera.computeIconVerticalDrawSize( pivotDepth, 32, vp.getHeight() );
                             
 						currentContext.pushMatrix();
 						// Writing the point into m03, m13 and m23 makes m a pure translation to
 						// that point.
-						m.m03	= nix.X;
-						m.m13	= nix.Y;
-						m.m23	= nix.Z;
+						m.m03	= markerPos.X;
+						m.m13	= markerPos.Y;
+						m.m23	= markerPos.Z;
 						currentContext.multMatrix(m);
                         drawAxis( currentContext, vertAxisScale );
                         currentContext.popMatrix();

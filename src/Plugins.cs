@@ -219,11 +219,11 @@ namespace Havok.Tool
 				}
 
 				// iterate over the two types, collecting them as we go.
-				Type[] typeObjs1 = typeObjs[i].FindInterfaces(MyFilter, iPluginFilterCriteria );
-				Type[] typeObjs2 = typeObjs[i].FindInterfaces(MyFilter, iDataEditorFilterCriteria );
+				Type[] pluginTypeObjs = typeObjs[i].FindInterfaces(MyFilter, iPluginFilterCriteria );
+				Type[] dataEditorTypeObjs = typeObjs[i].FindInterfaces(MyFilter, iDataEditorFilterCriteria );
 
 				// if we have any, add them!
-				if( typeObjs1.Length > 0 || typeObjs2.Length > 0 )
+				if( pluginTypeObjs.Length > 0 || dataEditorTypeObjs.Length > 0 )
 				{
 					// Counts the base system type too, so an assembly whose only such type is the
 					// base system still gets its base system created.
@@ -234,22 +234,22 @@ namespace Havok.Tool
 					{
 						// i dont think this check is necessary, since we have maxType inheriting from IPlugin, and if we were only IPlugins,
 						// then we'd find IPlugins in the ancestor tree in FindInterfaces
-						baseSystemIsPluginToo = typeObjs1.Length > 0;
-						baseSystemIsTweakerToo = typeObjs2.Length > 0;
+						baseSystemIsPluginToo = pluginTypeObjs.Length > 0;
+						baseSystemIsTweakerToo = dataEditorTypeObjs.Length > 0;
 					}
 					// other interface supplier types can exist without impacting anything else.
 					else
 					{
 						pluginTypes.Add( typeObjs[i] );
 
-						if( typeObjs1.Length > 0 )
+						if( pluginTypeObjs.Length > 0 )
 						{
 							// The position of the type just added, e.g. the third type added gets
 							// 2.
 							pluginInterfaceTypeIndices.Add( pluginTypes.Count-1 );
 						}
 
-						if( typeObjs2.Length > 0 )
+						if( dataEditorTypeObjs.Length > 0 )
 						{
 							tweakerInterfaceTypeIndices.Add( pluginTypes.Count-1 );
 						}

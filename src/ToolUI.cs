@@ -1874,12 +1874,12 @@ namespace Havok.Tool
 					IPluginDisplay plugin = m_plugins.GetPlugin(i) as IPluginDisplay;
 					if ( plugin != null )
 					{
-						IDataSource display = plugin as IDataSource;
-						if (display != null)
+						IDataSource dataSource = plugin as IDataSource;
+						if (dataSource != null)
 						{
 							// let's examine the picked object for access to reflected data
 							HavokReflectedObject ro = new HavokReflectedObject();
-							display.getDataAndClassForObject(m_currentPickedObject, ref ro);
+							dataSource.getDataAndClassForObject(m_currentPickedObject, ref ro);
 							if (ro.instance.ToInt64() != 0 && ro.klass.ToInt64() != 0)
 							{
 								for (int j = 0; j < m_plugins.GetNumTweakers(); j++)
